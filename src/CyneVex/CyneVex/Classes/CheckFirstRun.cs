@@ -1,0 +1,7 @@
+namespace CyneVex.Classes
+{
+	public interface CheckFirstRun
+	{
+		string version { get; set;}
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using CyneVex.Functions;
+
+namespace CyneVex.Functions
+{
+	class AgcCalc
+	{
+		
+		public double dishdiameter { get; set; }
+		public double efficieny { get; set; }
+		public double frequency { get; set; }
+		public double antennagain { get; set; }
+
+		public void calculate() 
+		{
+			double angainDB = 100 * Math.Log (Math.Pow((Math.PI * (dishdiameter *10) * frequency / 3),2) * efficieny / 100) / Math.Log (10) / 10;
+
+			double angain = Math.Truncate (angainDB * 10) / 10;
+			antennagain = angain;
+
+			App.AGC.antennagain = (Math.Truncate (angainDB * 10) / 10);
+
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace CyneVex
+{
+    class test
+    {
+        public double test2 { get; set; }
+    }
+}
