@@ -1,4 +1,3 @@
-using CyneVex.Services;
 using System;
 using Xamarin.Forms;
 

@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using CyneVex;
 using CyneVex.Pages;
 using CyneVex.Tooltip;
-using Xamarin.Forms.PlatformConfiguration;
 using CyneVex.Classes;
 
 namespace CyneVex
