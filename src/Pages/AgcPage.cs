@@ -10,7 +10,7 @@ namespace CyneVex.Pages
 {
 	public class AgcPage : ContentPage
 	{
-        static readonly Regex Validator = new Regex(@"([0-9.,])+");
+        static readonly Regex Validator = new Regex(@"^([0-9.,])+$");
 
         //temporary engine
         Functions.AgcCalc agc = new Functions.AgcCalc();
@@ -379,6 +379,7 @@ namespace CyneVex.Pages
                 else
                 {
                     numentry.Text = e.OldTextValue;
+                    return;
                 }
 
             }
@@ -466,6 +467,7 @@ namespace CyneVex.Pages
                 else
                 {
                     numentry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -552,6 +554,7 @@ namespace CyneVex.Pages
                 else
                 {
                     numentry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else

@@ -10,7 +10,7 @@ namespace CyneVex
     public class CarrierToNoisePage : ContentPage
     {
         private readonly CarrierToNoiseCalc _cnn = new CarrierToNoiseCalc();
-        private static readonly System.Text.RegularExpressions.Regex Validator = new System.Text.RegularExpressions.Regex(@"([0-9.,])+");
+        private static readonly System.Text.RegularExpressions.Regex Validator = new System.Text.RegularExpressions.Regex(@"^([0-9.,])+$");
         private readonly Label _eirp = new Label();
         private readonly Label _eirptext = new Label();
         private readonly Label _dishdia = new Label();
@@ -479,6 +479,7 @@ namespace CyneVex
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -517,6 +518,8 @@ namespace CyneVex
                 _cnn.eirp = 1;
                 App.CN.eirp = _cnn.eirp;
             }
+            _cnn.calculate();
+            _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
             _eirpentry.Text += " dBW";
             _eirpentry.TextChanged += eirpTextChange;
 
@@ -554,6 +557,7 @@ namespace CyneVex
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -592,6 +596,8 @@ namespace CyneVex
                 _cnn.dishdiamater = 0;
             }
             
+            _cnn.calculate();
+            _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
             _dishentry.Text += " m";
             _dishentry.TextChanged += dishTextChange;
 
@@ -625,6 +631,8 @@ namespace CyneVex
             }
 
 
+            _cnn.calculate();
+            _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
             _anteffentry.Text += "%";
             _anteffentry.TextChanged += anteffTextChange;
 
@@ -662,6 +670,7 @@ namespace CyneVex
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -731,6 +740,7 @@ namespace CyneVex
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -769,6 +779,8 @@ namespace CyneVex
                 _cnn.systemnoisefigure = 0.1;
             }
 
+            _cnn.calculate();
+            _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
             _snfentry.Text += " dB";
             _snfentry.TextChanged += snfTextChange;
         }
@@ -805,6 +817,7 @@ namespace CyneVex
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -850,6 +863,7 @@ namespace CyneVex
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -888,6 +902,8 @@ namespace CyneVex
                 _cnn.bandwith = 1;
             }
 
+            _cnn.calculate();
+            _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
             _bwentry.Text += " MHz";
             _bwentry.TextChanged += bwentryTextChange;
 

@@ -30,7 +30,7 @@ namespace CyneVex.Pages
 
         
         static readonly Regex Validator = new Regex(
-              @"([0-9.,])+");
+              @"^([0-9.,])+$");
 
 
         public NfNoisePage()

@@ -312,7 +312,7 @@ namespace CyneVex.Pages
                                             CultureInfo.InvariantCulture);
                 }
                 else
-                    ent.Text = e.OldTextValue;
+                    { ent.Text = e.OldTextValue; return; }
             }
             else
                 snformat = 0.0;
@@ -388,7 +388,7 @@ namespace CyneVex.Pages
                                             CultureInfo.InvariantCulture);
                 }
                 else
-                    ent.Text = e.OldTextValue;
+                    { ent.Text = e.OldTextValue; return; }
             }
             else
                 asformat = 0.0;
@@ -398,6 +398,6 @@ namespace CyneVex.Pages
             gt.Text = "G/T:   " + gtcalc.gt.ToString("0.00") + " dB/K";
         }
 
-        private static readonly Regex Validator = new Regex(@"([0-9.,])+");
+        private static readonly Regex Validator = new Regex(@"^([0-9.,])+$");
     }
 }

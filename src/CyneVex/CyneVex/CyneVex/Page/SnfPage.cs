@@ -79,7 +79,7 @@ namespace CyneVex.Pages
         Button clear = new Button();
 
         //rgx object
-        static readonly Regex Validator = new Regex(@"([0-9.,])+");
+        static readonly Regex Validator = new Regex(@"^([0-9.,])+$");
 
         //constructer
         public SnfPage()
@@ -460,6 +460,7 @@ namespace CyneVex.Pages
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -508,6 +509,7 @@ namespace CyneVex.Pages
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -595,6 +597,7 @@ namespace CyneVex.Pages
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -721,6 +724,7 @@ namespace CyneVex.Pages
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -808,6 +812,7 @@ namespace CyneVex.Pages
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -893,6 +898,7 @@ namespace CyneVex.Pages
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -978,6 +984,7 @@ namespace CyneVex.Pages
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -1064,6 +1071,7 @@ namespace CyneVex.Pages
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
@@ -1150,6 +1158,7 @@ namespace CyneVex.Pages
                 else
                 {
                     entry.Text = e.OldTextValue;
+                    return;
                 }
             }
             else
