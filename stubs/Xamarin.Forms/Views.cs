@@ -88,7 +88,7 @@ namespace Xamarin.Forms
 
 	public class AbsoluteLayout : Layout<View>
 	{
-		public static double AutoSize = -1;
+		public static double AutoSize => -1;
 
 		public static void SetLayoutFlags (BindableObject bindable, AbsoluteLayoutFlags flags) { }
 

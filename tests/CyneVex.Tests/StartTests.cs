@@ -46,6 +46,7 @@ namespace CyneVex.Tests
 		[Fact]
 		public async Task NewAppShowsTheMenuOverLaunchPageWithTheTermsOnTopAndSnfOnATablet ()
 		{
+			Environment.SetEnvironmentVariable ("XDG_DATA_HOME", NewFolder ());
 			var main = (MainPage)new App ().MainPage;
 			Assert.True (main.IsPresented);
 			Assert.Equal (8, ((MasterPage)main.Master).publicitems.ItemsSource.Cast<object> ().Count ());
@@ -98,7 +99,7 @@ namespace CyneVex.Tests
 			var screens = Run ("tap 4", "back", "tap 7", "tap 9", "tap 8");
 			Assert.StartsWith ("Antenna Gain Calculations", screens [2]);
 			Assert.StartsWith ("CyneVex", screens [3]);
-			Assert.StartsWith ("open http://www.company.example/", screens [3].Split ('\n').Last (l => l != ""));
+			Assert.EndsWith ("open http://www.company.example/\n", screens [3]);
 			Assert.Contains ("open http://www.company.example/", screens [4]);
 			Assert.Contains ("open mailto:info@company.example", screens [5]);
 		}
