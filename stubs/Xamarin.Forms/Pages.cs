@@ -20,7 +20,7 @@ namespace Xamarin.Forms
 	public class Application
 	{
 		static readonly string propertiesFile = Path.Combine (
-			Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create),
+			Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify),
 			Assembly.GetEntryAssembly ()?.GetName ().Name ?? "Xamarin.Forms", "Properties");
 
 		public Application ()
