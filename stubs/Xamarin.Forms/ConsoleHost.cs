@@ -24,7 +24,7 @@ namespace Xamarin.Forms
 			while (true) {
 				while (queue.TryTake (out var work))
 					work ();
-				if (pending == 0 || (Alert.Open != null && !Alert.Open.Answer.Task.IsCompleted))
+				if (pending == 0 || Alert.Open != null)
 					return;
 				queue.Take () ();
 			}
@@ -51,7 +51,8 @@ namespace Xamarin.Forms
 		{
 			var words = line.Split (new [] { ' ' }, 3);
 			var alert = Alert.Open;
-			if (alert != null && !alert.Answer.Task.IsCompleted && (line == alert.Accept || line == alert.Cancel)) {
+			if (alert != null && (line == alert.Accept || line == alert.Cancel)) {
+				Alert.Open = null;
 				alert.Answer.SetResult (line == alert.Accept);
 				return true;
 			}
@@ -94,8 +95,7 @@ namespace Xamarin.Forms
 			Console.WriteLine ("== " + page.Title + " ==");
 			var shown = new List<object> ();
 			Show ((page as ContentPage)?.Content, shown);
-			var alert = Alert.Open;
-			if (alert != null && !alert.Answer.Task.IsCompleted)
+			if (Alert.Open is Alert alert)
 				Console.WriteLine ($"!! {alert.Title}: {alert.Message} [{alert.Accept}] [{alert.Cancel}]");
 			return shown;
 		}
@@ -135,10 +135,6 @@ namespace Xamarin.Forms
 				break;
 			case ContentView content:
 				Show (content.Content, shown);
-				break;
-			case Grid grid:
-				foreach (var child in grid.Children)
-					Show (child, shown);
 				break;
 			case Layout<View> layout:
 				foreach (var child in layout.Children)

@@ -76,7 +76,7 @@ namespace Xamarin.Forms
 
 	class Alert
 	{
-		internal static Alert Open;
+		internal static Alert Open; // until it is answered
 		internal string Title, Message, Accept, Cancel;
 		internal readonly TaskCompletionSource<bool> Answer = new TaskCompletionSource<bool> ();
 	}

@@ -81,7 +81,14 @@ namespace Xamarin.Forms
 
 	public class Layout<T> : Layout where T : View
 	{
-		public IList<T> Children { get; } = new List<T> ();
+		public Layout () : this (new List<T> ()) { }
+
+		protected Layout (IList<T> children)
+		{
+			Children = children;
+		}
+
+		public IList<T> Children { get; }
 	}
 
 	public class StackLayout : Layout<View> { }
@@ -97,12 +104,9 @@ namespace Xamarin.Forms
 
 	public class Grid : Layout<View>
 	{
-		public Grid ()
-		{
-			Children = new GridChildren ();
-		}
+		public Grid () : base (new GridChildren ()) { }
 
-		public new GridChildren Children { get; }
+		public new GridChildren Children => (GridChildren)base.Children;
 		public double RowSpacing { get; set; }
 		public double ColumnSpacing { get; set; }
 		public List<RowDefinition> RowDefinitions { get; } = new List<RowDefinition> ();
