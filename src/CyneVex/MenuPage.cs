@@ -57,6 +57,7 @@ namespace CyneVex
 					master.publicitems.SelectedItem = null;
 					IsPresented = false;
 				}
+				master.publicitems.SelectedItem = null;
 
 
 			}

@@ -96,12 +96,15 @@ namespace CyneVex.Tests
 		[Fact]
 		public void MenuOpensPagesAndAddresses ()
 		{
-			var screens = Run ("tap 4", "back", "tap 7", "tap 9", "tap 8");
+			var screens = Run ("tap 4", "back", "tap 7", "tap 9", "tap 8", "tap 8", "tap 7");
 			Assert.StartsWith ("Antenna Gain Calculations", screens [2]);
 			Assert.StartsWith ("CyneVex", screens [3]);
 			Assert.EndsWith ("open http://www.company.example/\n", screens [3]);
 			Assert.Contains ("open http://www.company.example/", screens [4]);
 			Assert.Contains ("open mailto:info@company.example", screens [5]);
+			// The same item tapped again opens its address again.
+			Assert.Contains ("open mailto:info@company.example", screens [6]);
+			Assert.Contains ("open http://www.company.example/", screens [7]);
 		}
 
 		[Fact]
