@@ -7,15 +7,15 @@ namespace CyneVex.Tests
 	public class CalculatorTests
 	{
 		[Fact]
-		public void SystemNoiseFigureClampsEmptiesAndResets ()
+		public void SystemNoiseFigureClampsKeepsAFieldLeftUntypedAndResets ()
 		{
 			var screens = Run ("tap 1", "type 2 35", "type 2 150", "type 4", "tap 11");
 			Assert.Contains ("System Noise Figure: 1.05 dB", screens [2]);
 			Assert.Contains ("System Noise Figure: 1.44 dB", screens [3]);
 			Assert.Contains ("[2] entry: 100 K", screens [4]);
 			Assert.Contains ("System Noise Figure: 2.09 dB", screens [4]);
-			Assert.Contains ("[4] entry: 0 dB", screens [5]);
-			Assert.Contains ("System Noise Figure: 1.33 dB", screens [5]);
+			Assert.Contains ("[4] entry: 1 dB", screens [5]);
+			Assert.Contains ("System Noise Figure: 2.09 dB", screens [5]);
 			Assert.Contains ("[4] entry: 1 dB", screens [6]);
 			Assert.Contains ("System Noise Figure: 1.05 dB", screens [6]);
 		}
@@ -51,9 +51,10 @@ namespace CyneVex.Tests
 		[Fact]
 		public void NoiseFigureAndTemperatureConvert ()
 		{
-			var screens = Run ("tap 3", "type 2 3", "type 3 75");
+			var screens = Run ("tap 3", "type 2 3", "type 3 75", "type 3");
 			Assert.Contains ("[3] entry: 288.63 K", screens [3]);
 			Assert.Contains ("[2] entry: 0.99 dB", screens [4]);
+			Assert.Contains ("[2] entry: 0.99 dB\nNoise Temperature\n[3] entry: 75 K", screens [5]);
 		}
 
 		[Fact]
@@ -104,9 +105,17 @@ namespace CyneVex.Tests
 		[Fact]
 		public void CarrierToNoiseRecomputesAfterAClamp ()
 		{
-			var screens = Run ("tap 5", "type 2 80");
+			var screens = Run ("tap 5", "type 2 80", "type 2", "type 5 150", "type 5 0", "type 5");
 			Assert.Contains ("[2] entry: 70 dBW", screens [3]);
 			Assert.Contains ("Carrier To Noise\n38.9 dB", screens [3]);
+			Assert.Contains ("[2] entry: 70 dBW", screens [4]);
+			Assert.Contains ("Carrier To Noise\n38.9 dB", screens [4]);
+			// The clamped noise figure is the one used.
+			Assert.Contains ("[5] entry: 100 dB", screens [5]);
+			Assert.Contains ("Carrier To Noise\n-67.1 dB", screens [5]);
+			Assert.Contains ("[5] entry: 0.1 dB", screens [6]);
+			Assert.Contains ("Carrier To Noise\n49.4 dB", screens [6]);
+			Assert.Equal (screens [6], screens [7]);
 		}
 	}
 }

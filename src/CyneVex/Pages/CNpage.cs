@@ -770,13 +770,13 @@ namespace CyneVex
             {
                 _snfentry.Text = "100";
                 roundedvalue = 100;
-                _cnn.systemnoisefigure = 100;
+                _cnn.systemnoisefigure = 1000;
             }
             else if (roundedvalue < 0.1)
             {
                 _snfentry.Text = "0.1";
                 roundedvalue = 0.1;
-                _cnn.systemnoisefigure = 0.1;
+                _cnn.systemnoisefigure = 1;
             }
 
             _cnn.calculate();

@@ -8,6 +8,7 @@ namespace CyneVex.Classes
 	{
 		public double minVal { get; set;}
 		public double maxVal { get; set;}
+		string focusedValue;
 
 		public DoneEntry()
 		{
@@ -18,14 +19,20 @@ namespace CyneVex.Classes
 				Keyboard = Keyboard.Numeric;
 			}
 
+			Focused += keepS;
 			Unfocused += checkS;
 		}	
+
+		// The number the field shows when it is focused, before the page clears it for typing.
+		void keepS(object sender, FocusEventArgs e){
+			focusedValue = (sender as DoneEntry).Text?.Split (' ', '%') [0];
+		}
 
 		void checkS(object sender, FocusEventArgs e){
 			var ent = sender as DoneEntry;
 
 			if (ent.Text == null || String.IsNullOrWhiteSpace(ent.Text)){
-				ent.Text = "0";
+				ent.Text = String.IsNullOrWhiteSpace(focusedValue) ? "0" : focusedValue;
 			}
 		}
 
