@@ -23,7 +23,7 @@ namespace CyneVex.Tests
 		[Fact]
 		public void AntennaAlignmentComputesAndClamps ()
 		{
-			var screens = Run ("tap 2", "type 5 19.2", "type 2 95");
+			var screens = Run ("tap 2", "type 5 19.2", "type 2 95", "type 2", "type 5 -5", "back", "tap 2");
 			Assert.Contains ("[2] entry: 60°\n[3] entry: 15°", screens [2]);
 			Assert.Contains ("[5] entry: 1° EAST", screens [2]);
 			Assert.Contains ("196.06°", screens [2]);
@@ -33,6 +33,10 @@ namespace CyneVex.Tests
 			Assert.Contains ("175.15°", screens [3]);
 			Assert.Contains ("[2] entry: 90°", screens [4]);
 			Assert.Contains ("175.80°", screens [4]);
+			Assert.Contains ("[2] entry: 90°", screens [5]);
+			Assert.Contains ("175.80°", screens [5]);
+			Assert.Contains ("[5] entry: 5° WEST", screens [6]);
+			Assert.Contains ("[5] entry: 5° WEST", screens [8]);
 		}
 
 		[Fact]

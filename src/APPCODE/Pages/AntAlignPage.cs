@@ -127,7 +127,7 @@ namespace CyneVex.Pages
             }
             else
             {
-                satposentry.Text = App.Antalgin.satpo.ToString() + deg + " EAST";
+                satposentry.Text = Math.Abs((double)App.Antalgin.satpo).ToString() + deg + (App.Antalgin.satpo < 0 ? " WEST" : " EAST");
             }
 
 
@@ -634,7 +634,7 @@ namespace CyneVex.Pages
                 skipEvent = false;
                 return;
             }
-            double double1 = 0;
+            double double1 = antalign.satpos;
             if (!string.IsNullOrWhiteSpace(s))
             {
                 Double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double1);
@@ -803,7 +803,7 @@ namespace CyneVex.Pages
                 skipEvent = false;
                 return;
             }
-            double double1 = 0;
+            double double1 = antalign.latitude;
             if (!string.IsNullOrWhiteSpace(s))
             {
                 Double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double1);
@@ -942,7 +942,7 @@ namespace CyneVex.Pages
                 skipEvent = false;
                 return;
             }
-            double double1 = 0;
+            double double1 = antalign.longitude;
             if (!string.IsNullOrWhiteSpace(s))
             {
                 Double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double1);
