@@ -689,7 +689,7 @@ namespace CyneVex
             var s = _antnoitempentry.Text;
 
             if (s != null && s.Length > 5) { s.Remove(s.Length - 1); }
-            var value = string.IsNullOrEmpty(s) ? 0 : Math.Round(Convert.ToDouble(s), 3);
+            var value = string.IsNullOrEmpty(s) ? 0 : Math.Round(Double.Parse(s.Replace(',', '.'), System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture), 3);
             _antnoitempentry.Text = value.ToString();
             if (value > 100)
             {
