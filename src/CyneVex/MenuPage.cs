@@ -50,14 +50,15 @@ namespace CyneVex
 			if (o != null) {
 				if (1 == o.id) {
 					Device.OpenUri(new Uri("mailto:info@company.example"));					
+					master.publicitems.SelectedItem = null;
 				} else if (2 == o.id) {
 					Device.OpenUri (new Uri ("http://www.company.example"));
+					master.publicitems.SelectedItem = null;
 				} else {
 					Detail = new NavigationPage ((Page)Activator.CreateInstance (o.TargetType));
 					master.publicitems.SelectedItem = null;
 					IsPresented = false;
 				}
-				master.publicitems.SelectedItem = null;
 
 
 			}
