@@ -4,7 +4,7 @@ using CyneVex.Functions;
 using CyneVex.Classes;
 using System.Threading.Tasks;
 
-namespace CyneVex
+namespace CyneVex.Pages
 {
     // ReSharper disable once UnusedMember.Global
     public class CarrierToNoisePage : ContentPage
