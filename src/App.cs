@@ -40,11 +40,11 @@ namespace CyneVex
 			public static double recievernoisefigure = 15.0;
 
 		}
-		public static class Antalgin
+		public static class AntAlign
 		{
 			public static double? lat;
 			public static double? lng;
-			public static double? satpo;
+			public static double? satpos;
 
 		}
 		public static class CN

@@ -77,19 +77,19 @@ namespace CyneVex.Pages
             satpos.TextColor = Color.Black;
 
             skipEvent = true;
-            if (App.Antalgin.lat == null)
+            if (App.AntAlign.lat == null)
             {
                 
                 latEntry.Text = "60" + deg;
             }
             else
             {
-                latEntry.Text = (App.Antalgin.lat.ToString()) + deg;
+                latEntry.Text = (App.AntAlign.lat.ToString()) + deg;
 
             }
-            if (App.Antalgin.lat != null)
+            if (App.AntAlign.lat != null)
             {
-                double lats = (double)App.Antalgin.lat;
+                double lats = (double)App.AntAlign.lat;
                 antalign.latitude = lats;
 
             }
@@ -97,17 +97,17 @@ namespace CyneVex.Pages
                 antalign.latitude = 60;
 
 
-            if (App.Antalgin.lng == null)
+            if (App.AntAlign.lng == null)
             {
                 lonEntry.Text = "15" + deg;
             }
             else
             {
-                lonEntry.Text = (App.Antalgin.lng.ToString()) + deg;
+                lonEntry.Text = (App.AntAlign.lng.ToString()) + deg;
             }
-            if (App.Antalgin.lng != null)
+            if (App.AntAlign.lng != null)
             {
-                double lons = (double)App.Antalgin.lng;
+                double lons = (double)App.AntAlign.lng;
                 antalign.longitude = lons;
 
             }
@@ -119,7 +119,7 @@ namespace CyneVex.Pages
             az.TextColor = Color.Black;
             pol.TextColor = Color.Black;
             el.TextColor = Color.Black;
-            if (App.Antalgin.satpo == null)
+            if (App.AntAlign.satpos == null)
             {
                 
                 
@@ -127,14 +127,14 @@ namespace CyneVex.Pages
             }
             else
             {
-                satposentry.Text = Math.Abs((double)App.Antalgin.satpo).ToString() + deg + (App.Antalgin.satpo < 0 ? " WEST" : " EAST");
+                satposentry.Text = Math.Abs((double)App.AntAlign.satpos).ToString() + deg + (App.AntAlign.satpos < 0 ? " WEST" : " EAST");
             }
 
 
 
-            if (App.Antalgin.satpo != null)
+            if (App.AntAlign.satpos != null)
             {
-                double satpos = (double)App.Antalgin.satpo;
+                double satpos = (double)App.AntAlign.satpos;
                 antalign.satpos = satpos;
 
             }
@@ -453,7 +453,7 @@ namespace CyneVex.Pages
             satposentry.Unfocused += unfocusSatpos;
             satposentry.TextChanged += satPosTextChanged;
 
-            if (App.Antalgin.lat == null && App.Antalgin.lng == null)
+            if (App.AntAlign.lat == null && App.AntAlign.lng == null)
             {
                 LocationUpdate();
             }
@@ -473,8 +473,8 @@ namespace CyneVex.Pages
             {
                 userdefined = false;
                 LocationUpdate();
-                App.Antalgin.lat = null;
-                App.Antalgin.lng = null;
+                App.AntAlign.lat = null;
+                App.AntAlign.lng = null;
                 double roundlat = Math.Round(latitude, 2);
                 double roundlon = Math.Round(longitude, 2);
                 antalign.latitude = latitude;
@@ -654,7 +654,7 @@ namespace CyneVex.Pages
 
             antalign.satpos = double1;
 
-            App.Antalgin.satpo = antalign.satpos;
+            App.AntAlign.satpos = antalign.satpos;
 
             string s2;
             if (antalign.satpos < 0)
@@ -811,8 +811,8 @@ namespace CyneVex.Pages
             if (double1 < -90)
             {
                 antalign.latitude = -90;
-                App.Antalgin.lat = antalign.latitude;
-                App.Antalgin.lng = antalign.longitude;
+                App.AntAlign.lat = antalign.latitude;
+                App.AntAlign.lng = antalign.longitude;
                 skipEvent = true;
                 latEntry.Text = "-90" + deg;
             }
@@ -820,12 +820,12 @@ namespace CyneVex.Pages
             else if (double1 > 90)
             {
                 antalign.latitude = 90;
-                App.Antalgin.lat = antalign.latitude;
-                App.Antalgin.lng = antalign.longitude;
+                App.AntAlign.lat = antalign.latitude;
+                App.AntAlign.lng = antalign.longitude;
                 skipEvent = true;
                 latEntry.Text = "90" + deg;
             }
-            else { antalign.latitude = double1; App.Antalgin.lat = antalign.latitude; App.Antalgin.lng = antalign.longitude; skipEvent = true; latEntry.Text = double1.ToString() + deg; }
+            else { antalign.latitude = double1; App.AntAlign.lat = antalign.latitude; App.AntAlign.lng = antalign.longitude; skipEvent = true; latEntry.Text = double1.ToString() + deg; }
             antalign.calculate();
             skipEvent = false;
             el.Text = antalign.elevation.ToString() + deg;
@@ -951,8 +951,8 @@ namespace CyneVex.Pages
             if (double1 < -180)
             {
                 antalign.longitude = -180;
-                App.Antalgin.lat = antalign.latitude;
-                App.Antalgin.lng = antalign.longitude;
+                App.AntAlign.lat = antalign.latitude;
+                App.AntAlign.lng = antalign.longitude;
                 skipEvent = true;
                 lonEntry.Text = "-180" + deg;
             }
@@ -960,12 +960,12 @@ namespace CyneVex.Pages
             else if (double1 > 180)
             {
                 antalign.longitude = 180;
-                App.Antalgin.lat = antalign.latitude;
-                App.Antalgin.lng = antalign.longitude;
+                App.AntAlign.lat = antalign.latitude;
+                App.AntAlign.lng = antalign.longitude;
                 skipEvent = true;
                 lonEntry.Text = "180" + deg;
             }
-            else { antalign.longitude = double1; App.Antalgin.lat = antalign.latitude; App.Antalgin.lng = antalign.longitude; skipEvent = true; lonEntry.Text = double1.ToString() + deg; }
+            else { antalign.longitude = double1; App.AntAlign.lat = antalign.latitude; App.AntAlign.lng = antalign.longitude; skipEvent = true; lonEntry.Text = double1.ToString() + deg; }
             antalign.calculate();
             skipEvent = false;
             el.Text = antalign.elevation.ToString() + deg;
