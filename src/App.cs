@@ -29,7 +29,7 @@ namespace CyneVex
 
 		public static class SNF
 		{
-			public static double antennanoistemp = new double ();
+			public static double antennanoisetemp = new double ();
 			public static double feedlosses = new double ();
 			public static double lnbnoisefigure = 1.0;
 			public static double gainlnb = 45.0;

@@ -5,7 +5,7 @@ namespace CyneVex.Functions
 	class CarrierToNoiseCalc
 	{
 		public double eirp { get; set;}
-		public double dishdiamater { get; set; }
+		public double dishdiameter { get; set; }
 		public double antennaefficiency { get; set; }
 		public double antennanoisetemp { get; set; }
 		public double systemnoisefigure { get; set; }
@@ -42,7 +42,7 @@ namespace CyneVex.Functions
 			////Step 2. Earth Station Equivalent Signal Captuure area
 			//e.g. Ac = 7.85 *10**-5 * 20**2;
 
-			double signalcapture = 7.85 * (Math.Pow(10,-5)) * Math.Pow((dishdiamater * 100), 2);
+			double signalcapture = 7.85 * (Math.Pow(10,-5)) * Math.Pow((dishdiameter * 100), 2);
 
 			//Step 3. Received carrier power at the earth station
 			//e.g. Pc = Flux * Ac * (eta/100)

@@ -67,7 +67,7 @@ namespace CyneVex.Pages
                 againTitel.TextColor = Color.Black;
 
                 //Set temporary engine
-                agc.efficieny = App.AGC.efficiency;
+                agc.efficiency = App.AGC.efficiency;
                 agc.frequency = App.AGC.frequency;
 
                 agc.dishdiameter = App.AGC.dishdiameter;
@@ -413,8 +413,8 @@ namespace CyneVex.Pages
 
             if (roundedattest > 100)
             {
-                agc.efficieny = 100;
-                App.AGC.efficiency = agc.efficieny;
+                agc.efficiency = 100;
+                App.AGC.efficiency = agc.efficiency;
                 agc.calculate();
                 again.Text = agc.antennagain.ToString("0.0") + "dB";
 
@@ -422,8 +422,8 @@ namespace CyneVex.Pages
             }
             else if (roundedattest < 1)
             {
-                agc.efficieny = 1;
-                App.AGC.efficiency = agc.efficieny;
+                agc.efficiency = 1;
+                App.AGC.efficiency = agc.efficiency;
                 agc.calculate();
                 effentry.Text = "1";
                 again.Text = agc.antennagain.ToString("0.0") + "dB";
@@ -474,8 +474,8 @@ namespace CyneVex.Pages
             {
                 result = 0;
             }
-            agc.efficieny = Convert.ToDouble(result);
-            App.AGC.efficiency = agc.efficieny;
+            agc.efficiency = Convert.ToDouble(result);
+            App.AGC.efficiency = agc.efficiency;
             agc.calculate();
             again.Text = agc.antennagain.ToString("0.0") + " dB";
         }
@@ -581,7 +581,7 @@ namespace CyneVex.Pages
         void effSliderChanged(object sender, ValueChangedEventArgs e)
         {
             Int16 effvalue = Convert.ToInt16(e.NewValue);
-            agc.efficieny = effvalue;
+            agc.efficiency = effvalue;
             effic.Text = effvalue.ToString() + " %";
             agc.calculate();
             again.Text = agc.antennagain.ToString("0.0") + " dB";

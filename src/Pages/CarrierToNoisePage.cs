@@ -25,7 +25,7 @@ namespace CyneVex.Pages
         private readonly Label _bandwithtext = new Label();
         private readonly Label _carriertonoise = new Label();
         private readonly Label _carriertonoisetext = new Label();
-        private readonly Label _distannce = new Label();
+        private readonly Label _distance = new Label();
         private readonly Label _distancetext = new Label();
         private readonly Label _outputlevel = new Label();
         private readonly Label _outputleveltext = new Label();
@@ -88,9 +88,9 @@ namespace CyneVex.Pages
             _distancetext.Text = App.GlobalParameters.satdistance.ToString("0") + " km";
             _distancetext.FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
             _distancetext.TextColor = Color.Black;
-            _distannce.Text = "Distance to satellite";
-            _distannce.FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
-            _distannce.TextColor = Color.Black;
+            _distance.Text = "Distance to satellite";
+            _distance.FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
+            _distance.TextColor = Color.Black;
 
             _elev.Text = "Elevation";
             _elev.FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
@@ -110,7 +110,7 @@ namespace CyneVex.Pages
             _carriertonoise.VerticalOptions = LayoutOptions.Center;
             _carriertonoisetext.VerticalOptions = LayoutOptions.Center;
             _distancetext.VerticalOptions = LayoutOptions.Center;
-            _distannce.VerticalOptions = LayoutOptions.Center;
+            _distance.VerticalOptions = LayoutOptions.Center;
             _elevtext.VerticalOptions = LayoutOptions.Center;
             _elev.VerticalOptions = LayoutOptions.Center;
             _outputlevel.VerticalOptions = LayoutOptions.Center;
@@ -166,7 +166,7 @@ namespace CyneVex.Pages
             _distancetext.Text = _cnn.distancetosat.ToString("0") + " km";
             _elevtext.Text = _cnn.elevation.ToString("0.00") + deg;
             _cnn.eirp = App.CN.eirp;
-            _cnn.dishdiamater = App.AGC.dishdiameter;
+            _cnn.dishdiameter = App.AGC.dishdiameter;
             _cnn.antennaefficiency = App.AGC.efficiency;
             _cnn.systemnoisefigure = 10;
             _cnn.bandwith = App.CN.bandwith;
@@ -353,7 +353,7 @@ namespace CyneVex.Pages
             grid.Children.Add(_carriertonoisetext, 2, 4, 9, 10);
             grid.Children.Add(_elev, 0, 2, 10, 11);
             grid.Children.Add(_elevtext, 2, 4, 10, 11);
-            grid.Children.Add(_distannce, 0, 2, 11, 12);
+            grid.Children.Add(_distance, 0, 2, 11, 12);
             grid.Children.Add(_distancetext, 2, 4, 11, 12);
 
             var cnScrollView = new ScrollView();
@@ -564,8 +564,8 @@ namespace CyneVex.Pages
             {
                 value = 0;
             }
-            _cnn.dishdiamater = Convert.ToDouble(value);
-            App.AGC.dishdiameter = _cnn.dishdiamater;
+            _cnn.dishdiameter = Convert.ToDouble(value);
+            App.AGC.dishdiameter = _cnn.dishdiameter;
             _cnn.calculate();
             _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
 
@@ -587,13 +587,13 @@ namespace CyneVex.Pages
             {
                 _dishentry.Text = "100";
                 value = 100;
-                _cnn.dishdiamater = 100;
+                _cnn.dishdiameter = 100;
             }
             else if (value < 0)
             {
                 _dishentry.Text = "0";
                 value = 0;
-                _cnn.dishdiamater = 0;
+                _cnn.dishdiameter = 0;
             }
             
             _cnn.calculate();
@@ -932,7 +932,7 @@ namespace CyneVex.Pages
         {
             var newvalue = Convert.ToInt16(e.NewValue);
             _dishdiatext.Text = newvalue.ToString();
-            _cnn.dishdiamater = newvalue;
+            _cnn.dishdiameter = newvalue;
             _cnn.calculate();
             _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
 

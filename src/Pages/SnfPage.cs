@@ -86,7 +86,7 @@ namespace CyneVex.Pages
         {
             Title = "System Noise Figure";
             
-            snfcalc.antennanoisetemp = App.SNF.antennanoistemp;
+            snfcalc.antennanoisetemp = App.SNF.antennanoisetemp;
             snfcalc.feedlosses = App.SNF.feedlosses;
             snfcalc.LNBnoisefigure = App.SNF.lnbnoisefigure;
             snfcalc.LNBgain = App.SNF.gainlnb;
@@ -97,7 +97,7 @@ namespace CyneVex.Pages
             snfcalc.recnoisefig = App.SNF.recievernoisefigure;
             
 
-            antnoientry.Text = App.SNF.antennanoistemp.ToString() + " K";
+            antnoientry.Text = App.SNF.antennanoisetemp.ToString() + " K";
             antnoientry.Placeholder = "   K";
             feedlossentry.Text = App.SNF.feedlosses.ToString() + " dB";
             feedlossentry.Placeholder = "  dB";
@@ -411,7 +411,7 @@ namespace CyneVex.Pages
                 antnoientry.Text = "100";
                 rounded = 100;
                 snfcalc.antennanoisetemp = 100;
-                App.SNF.antennanoistemp = snfcalc.antennanoisetemp;
+                App.SNF.antennanoisetemp = snfcalc.antennanoisetemp;
                 snfcalc.calculate();
                 snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
             }
@@ -420,7 +420,7 @@ namespace CyneVex.Pages
                 antnoientry.Text = "0";
                 rounded = 0;
                 snfcalc.antennanoisetemp = 0;
-                App.SNF.antennanoistemp = snfcalc.antennanoisetemp;
+                App.SNF.antennanoisetemp = snfcalc.antennanoisetemp;
                 snfcalc.calculate();
                 snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
             }
@@ -468,7 +468,7 @@ namespace CyneVex.Pages
                 anoise = 0;
             }
             snfcalc.antennanoisetemp = Convert.ToDouble(anoise);
-            App.SNF.antennanoistemp = snfcalc.antennanoisetemp;
+            App.SNF.antennanoisetemp = snfcalc.antennanoisetemp;
             snfcalc.calculate();
             snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
         }
@@ -1175,7 +1175,7 @@ namespace CyneVex.Pages
         void resetButton(object sender, EventArgs e)
         {
             removeHandlers();
-            App.SNF.antennanoistemp = 0;
+            App.SNF.antennanoisetemp = 0;
             snfcalc.antennanoisetemp = 0;
             antnoientry.Text = "0 K";
             App.SNF.feedlosses = 0;
