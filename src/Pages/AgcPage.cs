@@ -19,13 +19,13 @@ namespace CyneVex.Pages
         Label dishdia = new Label();
         Label effic = new Label();
         Label freq = new Label();
-        Label again = new Label();
+        Label gain = new Label();
 
         //Local static labels
         Label dishTitel = new Label();
         Label efficTitel = new Label();
         Label freqTitel = new Label();
-        Label againTitel = new Label();
+        Label gainTitel = new Label();
 
         //Local picker
         Picker testpicker = new Picker();
@@ -63,8 +63,8 @@ namespace CyneVex.Pages
                 freq.Text = "12 GHz";
                 freqTitel.TextColor = Color.Black;
 
-                againTitel.Text = "Antenna Gain: ";
-                againTitel.TextColor = Color.Black;
+                gainTitel.Text = "Antenna Gain: ";
+                gainTitel.TextColor = Color.Black;
 
                 //Set temporary engine
                 agc.efficiency = App.AGC.efficiency;
@@ -73,8 +73,8 @@ namespace CyneVex.Pages
                 agc.dishdiameter = App.AGC.dishdiameter;
                 agc.calculate();
 
-                again.Text = agc.antennagain.ToString("0.0") + " dB";
-                again.TextColor = Color.Black;
+                gain.Text = agc.antennagain.ToString("0.0") + " dB";
+                gain.TextColor = Color.Black;
 
                 //Color Local elements
                 dishdia.TextColor = Color.Black;
@@ -217,8 +217,8 @@ namespace CyneVex.Pages
                 agcGrid.Children.Add(freqentry, 0, 1, 7, 8);
                 agcGrid.Children.Add(wire3, 0, 3, 8, 9);
 
-                agcGrid.Children.Add(againTitel, 0, 1, 9, 10);
-                agcGrid.Children.Add(again, 1, 3, 9, 10);
+                agcGrid.Children.Add(gainTitel, 0, 1, 9, 10);
+                agcGrid.Children.Add(gain, 1, 3, 9, 10);
 
                 absoluteLayout.Children.Add(background);
                 absoluteLayout.Children.Add(image);
@@ -226,8 +226,8 @@ namespace CyneVex.Pages
                 absoluteLayout.Children.Add(agcframe1);
                 
 
-                againTitel.VerticalOptions = LayoutOptions.Center;
-                again.VerticalOptions = LayoutOptions.Center;
+                gainTitel.VerticalOptions = LayoutOptions.Center;
+                gain.VerticalOptions = LayoutOptions.Center;
 
                 var scrollView = new ScrollView
                 {
@@ -321,24 +321,24 @@ namespace CyneVex.Pages
             {
                 result = Double.Parse(str.Replace(',', '.'), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture);
             }
-            Double roundedattest = Math.Round(result, 3);
-            dishentry.Text = roundedattest.ToString();
+            Double rounded = Math.Round(result, 3);
+            dishentry.Text = rounded.ToString();
 
-            if (roundedattest > 100)
+            if (rounded > 100)
             {
                 agc.dishdiameter = 100;
                 App.AGC.dishdiameter = agc.dishdiameter;
                 agc.calculate();
-                again.Text = agc.antennagain.ToString("0.0") + " dB";
+                gain.Text = agc.antennagain.ToString("0.0") + " dB";
 
                 dishentry.Text = "100";
             }
-            else if (roundedattest < 0)
+            else if (rounded < 0)
             {
                 agc.dishdiameter = 0;
                 App.AGC.dishdiameter = agc.dishdiameter;
                 agc.calculate();
-                again.Text = agc.antennagain.ToString("0.0") + " dB";
+                gain.Text = agc.antennagain.ToString("0.0") + " dB";
             }
             dishentry.Text += " m";
             dishentry.TextChanged += dishTextChange;
@@ -390,7 +390,7 @@ namespace CyneVex.Pages
             agc.dishdiameter = Convert.ToDouble(result);
             App.AGC.dishdiameter = agc.dishdiameter;
             agc.calculate();
-            again.Text = agc.antennagain.ToString("0.0") + " dB";
+            gain.Text = agc.antennagain.ToString("0.0") + " dB";
         }
 
         void effUnfocusText(Object sender, FocusEventArgs e)
@@ -408,25 +408,25 @@ namespace CyneVex.Pages
             {
                 result = Double.Parse(str.Replace(',', '.'), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture);
             }
-            Double roundedattest = Math.Round(result, 3);
-            effentry.Text = roundedattest.ToString();
+            Double rounded = Math.Round(result, 3);
+            effentry.Text = rounded.ToString();
 
-            if (roundedattest > 100)
+            if (rounded > 100)
             {
                 agc.efficiency = 100;
                 App.AGC.efficiency = agc.efficiency;
                 agc.calculate();
-                again.Text = agc.antennagain.ToString("0.0") + "dB";
+                gain.Text = agc.antennagain.ToString("0.0") + "dB";
 
                 effentry.Text = "100";
             }
-            else if (roundedattest < 1)
+            else if (rounded < 1)
             {
                 agc.efficiency = 1;
                 App.AGC.efficiency = agc.efficiency;
                 agc.calculate();
                 effentry.Text = "1";
-                again.Text = agc.antennagain.ToString("0.0") + "dB";
+                gain.Text = agc.antennagain.ToString("0.0") + "dB";
             }
             effentry.Text += "%";
             effentry.TextChanged += effTextChange;
@@ -477,7 +477,7 @@ namespace CyneVex.Pages
             agc.efficiency = Convert.ToDouble(result);
             App.AGC.efficiency = agc.efficiency;
             agc.calculate();
-            again.Text = agc.antennagain.ToString("0.0") + " dB";
+            gain.Text = agc.antennagain.ToString("0.0") + " dB";
         }
 
         void freqUnfocusText(Object sender, FocusEventArgs e)
@@ -495,24 +495,24 @@ namespace CyneVex.Pages
             {
                 result = Double.Parse(str.Replace(',', '.'), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture);
             }
-            Double roundedattest = Math.Round(result, 3);
-            freqentry.Text = roundedattest.ToString();
+            Double rounded = Math.Round(result, 3);
+            freqentry.Text = rounded.ToString();
 
-            if (roundedattest > 30)
+            if (rounded > 30)
             {
                 agc.frequency = 30;
                 App.AGC.frequency = agc.frequency;
                 agc.calculate();
-                again.Text = agc.antennagain.ToString("0.0") + " dB";
+                gain.Text = agc.antennagain.ToString("0.0") + " dB";
 
                 freqentry.Text = "30";
             }
-            else if (roundedattest < 1)
+            else if (rounded < 1)
             {
                 agc.frequency = 1;
                 App.AGC.frequency = agc.frequency;
                 agc.calculate();
-                again.Text = agc.antennagain.ToString("0.0") + " dB";
+                gain.Text = agc.antennagain.ToString("0.0") + " dB";
             }
 
             freqentry.Text += " GHz";
@@ -564,7 +564,7 @@ namespace CyneVex.Pages
             agc.frequency = Convert.ToDouble(result);
             App.AGC.frequency = agc.frequency;
             agc.calculate();
-            again.Text = agc.antennagain.ToString("0.0") + " dB";
+            gain.Text = agc.antennagain.ToString("0.0") + " dB";
         }
 
         //Processes events for dishslider
@@ -574,7 +574,7 @@ namespace CyneVex.Pages
             agc.dishdiameter = Convert.ToInt16(dishvalue);
             dishdia.Text = (dishvalue / 10.0).ToString("0.0") + " m";
             agc.calculate();
-            again.Text = agc.antennagain.ToString("0.0") + " dB";
+            gain.Text = agc.antennagain.ToString("0.0") + " dB";
         }
 
         //Processes events for efficslider
@@ -584,7 +584,7 @@ namespace CyneVex.Pages
             agc.efficiency = effvalue;
             effic.Text = effvalue.ToString() + " %";
             agc.calculate();
-            again.Text = agc.antennagain.ToString("0.0") + " dB";
+            gain.Text = agc.antennagain.ToString("0.0") + " dB";
         }
 
         //Processes events for freqslider
@@ -594,7 +594,7 @@ namespace CyneVex.Pages
             freq.Text = freqvalue.ToString() + " GHz";
             agc.frequency = freqvalue;
             agc.calculate();
-            again.Text = agc.antennagain.ToString("0.0") + " dB";
+            gain.Text = agc.antennagain.ToString("0.0") + " dB";
         }
 
         void pickerEntries()

@@ -463,8 +463,8 @@ namespace CyneVex.Pages
         async private void infoTap()
         {
             
-            var ordpage = new Tooltip.antaltippage();
-            await Navigation.PushModalAsync(ordpage);
+            var page = new Tooltip.antaltippage();
+            await Navigation.PushModalAsync(page);
         }
         async void OnAlertYesNoClicked()
         {

@@ -77,7 +77,7 @@ namespace CyneVex.Pages
             framegt.Content = gtTitel;
             framegt.WidthRequest = 100;
 
-            var bhv = new Image
+            var image = new Image
                           {
                               Source = ImageSource.FromFile("smwlogo.png"),
                               WidthRequest = 94,
@@ -107,21 +107,21 @@ namespace CyneVex.Pages
 
             // Build the page.
 
-            var ag0 = new Grid { RowSpacing = 4, ColumnSpacing = 6 };
+            var grid = new Grid { RowSpacing = 4, ColumnSpacing = 6 };
 
             var frame = new Frame
                             {
-                                Content = ag0,
+                                Content = grid,
                                 BackgroundColor = new Color(192, 192, 192, 0.4),
                                 HasShadow = false,
                                 OutlineColor = Color.White,
                                 Padding = new Thickness(4, 10, 4, 10)
                             };
-            AbsoluteLayout.SetLayoutFlags(bhv, AbsoluteLayoutFlags.None);
-            AbsoluteLayout.SetLayoutBounds(bhv, new Rectangle(6, 6, 128, 33));
+            AbsoluteLayout.SetLayoutFlags(image, AbsoluteLayoutFlags.None);
+            AbsoluteLayout.SetLayoutBounds(image, new Rectangle(6, 6, 128, 33));
 
-            AbsoluteLayout.SetLayoutFlags(ag0, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(ag0, new Rectangle(0, 0, 0.945, AbsoluteLayout.AutoSize));
+            AbsoluteLayout.SetLayoutFlags(grid, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(grid, new Rectangle(0, 0, 0.945, AbsoluteLayout.AutoSize));
 
             AbsoluteLayout.SetLayoutFlags(frame, AbsoluteLayoutFlags.XProportional | AbsoluteLayoutFlags.WidthProportional);
             AbsoluteLayout.SetLayoutBounds(frame, new Rectangle(0.5, 44, 0.945, AbsoluteLayout.AutoSize));
@@ -133,21 +133,21 @@ namespace CyneVex.Pages
             AbsoluteLayout.SetLayoutFlags(background, AbsoluteLayoutFlags.XProportional | AbsoluteLayoutFlags.SizeProportional);
             AbsoluteLayout.SetLayoutBounds(background, new Rectangle(0, 0, 1, 1));
 
-            var page = new AbsoluteLayout();
+            var absoluteLayout = new AbsoluteLayout();
 
             var labelDivider = new BoxView { Color = Color.White, HeightRequest = 1, Margin = new Thickness(0, 2, 0, 2) };
             var divider = new BoxView { Color = Color.White, HeightRequest = 2, Margin = new Thickness(0, 2, 0, 2) };
 
-            ag0.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-            ag0.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-            ag0.RowDefinitions.Add(new RowDefinition { Height = new GridLength(7) });
-            ag0.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-            ag0.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-            ag0.RowDefinitions.Add(new RowDefinition { Height = new GridLength(7) });
-            ag0.RowDefinitions.Add(new RowDefinition { Height = 36 });
-            ag0.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(110) });
-            ag0.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(110) });
-            ag0.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(7) });
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(7) });
+            grid.RowDefinitions.Add(new RowDefinition { Height = 36 });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(110) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(110) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
             agpicker.TextColor = Color.Black;
             step1.HorizontalOptions = LayoutOptions.End;
             agpicker.VerticalOptions = LayoutOptions.Center;
@@ -160,26 +160,26 @@ namespace CyneVex.Pages
             snfpicker.BackgroundColor = Color.Transparent;
             snfpicker.TextColor = Color.Black;
             snfpicker.SelectedIndex = 10 - 1;
-            ag0.Children.Add(snfTitel, 0, 2, 0, 1);
-            ag0.Children.Add(snfentry, 0, 1, 1, 2);
-            ag0.Children.Add(divider, 0, 4, 2, 3);
-            ag0.Children.Add(agTitel, 0, 2, 3, 4);
-            ag0.Children.Add(agentry, 0, 1, 4, 5);
-            ag0.Children.Add(labelDivider, 0, 4, 5, 6);
+            grid.Children.Add(snfTitel, 0, 2, 0, 1);
+            grid.Children.Add(snfentry, 0, 1, 1, 2);
+            grid.Children.Add(divider, 0, 4, 2, 3);
+            grid.Children.Add(agTitel, 0, 2, 3, 4);
+            grid.Children.Add(agentry, 0, 1, 4, 5);
+            grid.Children.Add(labelDivider, 0, 4, 5, 6);
 
 
             gtTitel.FontSize = Device.GetNamedSize(NamedSize.Medium, (typeof(Label)));
             gt.FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label));
-            ag0.Children.Add(gt, 0, 2, 6, 7);
+            grid.Children.Add(gt, 0, 2, 6, 7);
 
 
 
-            page.Children.Add(background);
-            page.Children.Add(bhv);
-            page.Children.Add(tipImage);
-            page.Children.Add(frame);
+            absoluteLayout.Children.Add(background);
+            absoluteLayout.Children.Add(image);
+            absoluteLayout.Children.Add(tipImage);
+            absoluteLayout.Children.Add(frame);
 
-            Content = new ScrollView { Content = page };
+            Content = new ScrollView { Content = absoluteLayout };
 
 
             //event handels

@@ -80,7 +80,7 @@ namespace CyneVex.Pages
                 HeightRequest = 33,
             };
 
-            Image menuimg = new Image
+            Image arrow = new Image
             {
                 Source = ImageSource.FromFile("arrow.png"),
                 HeightRequest = 48,
@@ -123,15 +123,15 @@ namespace CyneVex.Pages
 
 
 
-            var stackLayout = new AbsoluteLayout();
+            var absoluteLayout = new AbsoluteLayout();
             AbsoluteLayout.SetLayoutFlags(consGrid, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(consGrid, new Rectangle(0, 0, 1, 1));
             AbsoluteLayout.SetLayoutFlags(consGrid2, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(consGrid2, new Rectangle(0, 0, 1, 1));
             AbsoluteLayout.SetLayoutFlags(cons1frame, AbsoluteLayoutFlags.XProportional | AbsoluteLayoutFlags.SizeProportional);
             AbsoluteLayout.SetLayoutBounds(cons1frame, new Rectangle(.5,  44, 0.945, 0.191));
-            AbsoluteLayout.SetLayoutFlags(menuimg, AbsoluteLayoutFlags.PositionProportional | AbsoluteLayoutFlags.SizeProportional);
-            AbsoluteLayout.SetLayoutBounds(menuimg, new Rectangle(.5, 0.30, 0.09, 0.09));
+            AbsoluteLayout.SetLayoutFlags(arrow, AbsoluteLayoutFlags.PositionProportional | AbsoluteLayoutFlags.SizeProportional);
+            AbsoluteLayout.SetLayoutBounds(arrow, new Rectangle(.5, 0.30, 0.09, 0.09));
             AbsoluteLayout.SetLayoutFlags(cons2frame, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(cons2frame, new Rectangle(0.5, 0.451, 0.945, 0.191));
             AbsoluteLayout.SetLayoutFlags(background, AbsoluteLayoutFlags.XProportional | AbsoluteLayoutFlags.SizeProportional);
@@ -173,23 +173,23 @@ namespace CyneVex.Pages
             noisetemp.Margin = new Thickness(0, 0, 0, 0);
             noisetempTitel.Margin = new Thickness(0, 0, 0, 0);
 
-            menuimg.Margin = new Thickness(0, 4, 0, 4);
+            arrow.Margin = new Thickness(0, 4, 0, 4);
 
-            menuimg.HorizontalOptions = LayoutOptions.Center;
+            arrow.HorizontalOptions = LayoutOptions.Center;
             tip.HorizontalOptions = LayoutOptions.End;
 
 
-            stackLayout.Children.Add(background);
-            stackLayout.Children.Add(SMWimage);
-            stackLayout.Children.Add(tip);
-            stackLayout.Children.Add(cons1frame);
-            stackLayout.Children.Add(menuimg);
-            stackLayout.Children.Add(cons2frame);
+            absoluteLayout.Children.Add(background);
+            absoluteLayout.Children.Add(SMWimage);
+            absoluteLayout.Children.Add(tip);
+            absoluteLayout.Children.Add(cons1frame);
+            absoluteLayout.Children.Add(arrow);
+            absoluteLayout.Children.Add(cons2frame);
 
             ScrollView scrollView = new ScrollView();
 
 
-            scrollView.Content = stackLayout;
+            scrollView.Content = absoluteLayout;
 
             Content = scrollView;
 

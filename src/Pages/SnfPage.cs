@@ -127,7 +127,7 @@ namespace CyneVex.Pages
                 background.Source = ImageSource.FromFile("cynevexb");
             }
 
-            Image i = new Image() { Source = ImageSource.FromFile("smwlogo.png"), WidthRequest = 128, HeightRequest = 33 };
+            Image image = new Image() { Source = ImageSource.FromFile("smwlogo.png"), WidthRequest = 128, HeightRequest = 33 };
             Image tip = new Image() { Source = ImageSource.FromFile("tipicon.png"), HeightRequest = 28, WidthRequest = 28 };
 
             Grid grid = new Grid()
@@ -152,8 +152,8 @@ namespace CyneVex.Pages
             AbsoluteLayout.SetLayoutBounds(grid, new Rectangle(0f, 0f, 0.945, AbsoluteLayout.AutoSize));
             AbsoluteLayout.SetLayoutFlags(background, AbsoluteLayoutFlags.XProportional | AbsoluteLayoutFlags.SizeProportional);
             AbsoluteLayout.SetLayoutBounds(background, new Rectangle(0, 0, 1, 1));
-            AbsoluteLayout.SetLayoutFlags(i, AbsoluteLayoutFlags.None);
-            AbsoluteLayout.SetLayoutBounds(i, new Rectangle(6, 6, 128, 33));
+            AbsoluteLayout.SetLayoutFlags(image, AbsoluteLayoutFlags.None);
+            AbsoluteLayout.SetLayoutBounds(image, new Rectangle(6, 6, 128, 33));
             AbsoluteLayout.SetLayoutFlags(tip, AbsoluteLayoutFlags.XProportional);
             AbsoluteLayout.SetLayoutBounds(tip, new Rectangle(0.95, 9.5, 28, 28));
 
@@ -184,7 +184,7 @@ namespace CyneVex.Pages
 
 
             absLayout.Children.Add(background);
-            absLayout.Children.Add(i);
+            absLayout.Children.Add(image);
             absLayout.Children.Add(tip);
             absLayout.Children.Add(gridFrame);
 
