@@ -118,7 +118,7 @@ namespace CyneVex.Tooltip
             innergrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20) });
             innergrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20) });
 
-            var grid = new AbsoluteLayout();
+            var absoluteLayout = new AbsoluteLayout();
 
             innergrid.Children.Add(eirplbl, 0, 1, 0, 1);
             innergrid.Children.Add(eirplbl2, 0, 1, 1, 2);
@@ -148,8 +148,8 @@ namespace CyneVex.Tooltip
 
             var scrollViewlayout = new ScrollView();
 
-            grid.Children.Add(innergrid);
-            scrollViewlayout.Content = grid;
+            absoluteLayout.Children.Add(innergrid);
+            scrollViewlayout.Content = absoluteLayout;
 
             Content = scrollViewlayout;
         }

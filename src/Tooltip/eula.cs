@@ -84,7 +84,7 @@ namespace CyneVex.Tooltip
                 Margin = new Thickness(0, 5, 0, 5)
             };
 
-            var grid = new AbsoluteLayout();
+            var absoluteLayout = new AbsoluteLayout();
 
             //Grid background
             Grid bgrid = new Grid
@@ -140,13 +140,13 @@ namespace CyneVex.Tooltip
                 acceptbutton.BackgroundColor = new Color(44, 229, 44, 0.5);
             }
             //Background
-            grid.Children.Add(cntbackground_img);
+            absoluteLayout.Children.Add(cntbackground_img);
 
-            grid.Children.Add(contentFrame);
+            absoluteLayout.Children.Add(contentFrame);
 
             var scrollViewlayout = new ScrollView
             {
-                Content = grid
+                Content = absoluteLayout
             };
 
             Content = scrollViewlayout;

@@ -42,63 +42,63 @@ namespace CyneVex.Tooltip
 			GT.FontSize = Device.GetNamedSize (NamedSize.Small, typeof(Label));
 			
 
-			var calco = new Grid
+			var grid = new Grid
 			{
 				RowSpacing = 1,
 				ColumnSpacing = 6,
 				HorizontalOptions = LayoutOptions.FillAndExpand
 			};
-			AbsoluteLayout.SetLayoutFlags (calco, AbsoluteLayoutFlags.XProportional | AbsoluteLayoutFlags.SizeProportional);
-			AbsoluteLayout.SetLayoutBounds (calco, new Rectangle (0, 33, 1, 1));
+			AbsoluteLayout.SetLayoutFlags (grid, AbsoluteLayoutFlags.XProportional | AbsoluteLayoutFlags.SizeProportional);
+			AbsoluteLayout.SetLayoutBounds (grid, new Rectangle (0, 33, 1, 1));
 
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//0
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (40)});//1
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//2
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//0
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (40)});//1
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//2
 
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//3
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (60)});//4
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//5
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//3
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (60)});//4
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//5
 
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//6
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (60)});//7
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//8
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//6
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (60)});//7
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//8
 
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (40)});//9
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (40)});//9
 
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//10
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//11
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//12
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//13
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//14
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//15
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//16
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//17
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//10
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//11
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//12
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//13
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//14
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//15
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//16
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//17
 
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (1, GridUnitType.Auto)});
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (1, GridUnitType.Auto)});
 
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//19
-			calco.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});//19
+			grid.RowDefinitions.Add(new RowDefinition {Height = new GridLength (20)});
 
 			
 
 			//use stuff
-			calco.Children.Add (SNFl, 0, 1, 0, 1);
-			calco.Children.Add (SNF, 0, 1, 1, 2);
+			grid.Children.Add (SNFl, 0, 1, 0, 1);
+			grid.Children.Add (SNF, 0, 1, 1, 2);
 
-			calco.Children.Add (AGl, 0, 1, 3, 4);
-			calco.Children.Add (AG, 0, 1, 4, 5);
+			grid.Children.Add (AGl, 0, 1, 3, 4);
+			grid.Children.Add (AG, 0, 1, 4, 5);
 
-			calco.Children.Add (GTl, 0, 1, 6, 7);
-			calco.Children.Add (GT, 0, 1, 7, 8);
+			grid.Children.Add (GTl, 0, 1, 6, 7);
+			grid.Children.Add (GT, 0, 1, 7, 8);
 
-			calco.Children.Add (button, 0, 1, 9, 10);
+			grid.Children.Add (button, 0, 1, 9, 10);
 
 			var scroller = new ScrollView();
 
-			var abs2 = new AbsoluteLayout ();
-			abs2.Children.Add (calco);
+			var absoluteLayout = new AbsoluteLayout ();
+			absoluteLayout.Children.Add (grid);
 
-			scroller.Content = abs2;
+			scroller.Content = absoluteLayout;
 
 			Content = scroller;
 		}

@@ -70,11 +70,11 @@ namespace CyneVex.Tooltip
 
 			var scroller = new ScrollView();
 
-			var abs2 = new AbsoluteLayout();
+			var absoluteLayout = new AbsoluteLayout();
 
-			abs2.Children.Add(table);
+			absoluteLayout.Children.Add(table);
 
-			scroller.Content = abs2;
+			scroller.Content = absoluteLayout;
 
 			Content = scroller;
 		}
