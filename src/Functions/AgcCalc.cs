@@ -15,10 +15,9 @@ namespace CyneVex.Functions
 		{
 			double angainDB = 100 * Math.Log (Math.Pow((Math.PI * (dishdiameter *10) * frequency / 3),2) * efficiency / 100) / Math.Log (10) / 10;
 
-			double angain = Math.Truncate (angainDB * 10) / 10;
-			antennagain = angain;
+			antennagain = Math.Truncate (angainDB * 10) / 10;
 
-			App.AGC.antennagain = (Math.Truncate (angainDB * 10) / 10);
+			App.AGC.antennagain = antennagain;
 
 		}
 	}

@@ -18,14 +18,10 @@ namespace CyneVex.Functions
 		public void calculate ()
 		{
 			//Assigning a default satellite distance if user hasn't performed alignment
-			double thisdistanceSat = 0;
-
 			if (App.GlobalParameters.satdistance == 0){
-				thisdistanceSat = 39650;
 				distancetosat = 39650;
 
 			} else {
-				thisdistanceSat = App.GlobalParameters.satdistance;
 				distancetosat = App.GlobalParameters.satdistance;
 			}
 
@@ -37,7 +33,7 @@ namespace CyneVex.Functions
 			//e.g. Eb/N = ([ Ps ] / [ 4 pi D**2]) / 10**6
 			// where Ps = Satellite eirp
 
-			double flux = (Math.Pow(10,(eirp /10)) /(4 * 3.14 * (Math.Pow(thisdistanceSat,2)))/(Math.Pow(10,6)));
+			double flux = (Math.Pow(10,(eirp /10)) /(4 * 3.14 * (Math.Pow(distancetosat,2)))/(Math.Pow(10,6)));
 
 			////Step 2. Earth Station Equivalent Signal Captuure area
 			//e.g. Ac = 7.85 *10**-5 * 20**2;
@@ -104,9 +100,7 @@ namespace CyneVex.Functions
 				atvoldb = 2.8 + (9.70 * 0.00001) * (Math.Pow((90 - thiselevation),2)) + (3.5 * 0.000001) * Math.Pow((90 - thiselevation),3);
 				break;
 			}
-			double aotvoldbdb = atvoldb * attenuationvol;
-
-			attenuation = aotvoldbdb;
+			attenuation = atvoldb * attenuationvol;
 		}
 	}
 }

@@ -11,9 +11,8 @@ namespace CyneVex.Functions
 		{
 			double resultnoisetemp = 290 * (Math.Pow(10,noisefigure/100)-1);
 
-			noisetemp = Convert.ToDouble(resultnoisetemp);
-			double resultnoisetempdouble = Convert.ToDouble(resultnoisetemp);
-			return resultnoisetempdouble;
+			noisetemp = resultnoisetemp;
+			return resultnoisetemp;
 		}
 
 		public double calcNoiseFigure(double noisetemp)
@@ -21,8 +20,7 @@ namespace CyneVex.Functions
 			double resultnoisefig = 1000 * Math.Log10(noisetemp / 290 + 1) / 100;
 
 			noisefigure = Math.Truncate (resultnoisefig*100)/100;
-			double resultnoisefigdouble = Math.Truncate (resultnoisefig*100)/100;
-			return resultnoisefigdouble;
+			return noisefigure;
 		}
 	}
 }

@@ -387,7 +387,7 @@ namespace CyneVex.Pages
             {
                 result = 0;
             }
-            agc.dishdiameter = Convert.ToDouble(result);
+            agc.dishdiameter = result;
             App.AGC.dishdiameter = agc.dishdiameter;
             agc.calculate();
             gain.Text = agc.antennagain.ToString("0.0") + " dB";
@@ -474,7 +474,7 @@ namespace CyneVex.Pages
             {
                 result = 0;
             }
-            agc.efficiency = Convert.ToDouble(result);
+            agc.efficiency = result;
             App.AGC.efficiency = agc.efficiency;
             agc.calculate();
             gain.Text = agc.antennagain.ToString("0.0") + " dB";
@@ -561,7 +561,7 @@ namespace CyneVex.Pages
             {
                 result = 0;
             }
-            agc.frequency = Convert.ToDouble(result);
+            agc.frequency = result;
             App.AGC.frequency = agc.frequency;
             agc.calculate();
             gain.Text = agc.antennagain.ToString("0.0") + " dB";

@@ -89,8 +89,7 @@ namespace CyneVex.Pages
             }
             if (App.AntAlign.lat != null)
             {
-                double lats = (double)App.AntAlign.lat;
-                antalign.latitude = lats;
+                antalign.latitude = (double)App.AntAlign.lat;
 
             }
             else
@@ -107,8 +106,7 @@ namespace CyneVex.Pages
             }
             if (App.AntAlign.lng != null)
             {
-                double lons = (double)App.AntAlign.lng;
-                antalign.longitude = lons;
+                antalign.longitude = (double)App.AntAlign.lng;
 
             }
             else
@@ -134,8 +132,7 @@ namespace CyneVex.Pages
 
             if (App.AntAlign.satpos != null)
             {
-                double satpos = (double)App.AntAlign.satpos;
-                antalign.satpos = satpos;
+                antalign.satpos = (double)App.AntAlign.satpos;
 
             }
             else
@@ -475,8 +472,6 @@ namespace CyneVex.Pages
                 LocationUpdate();
                 App.AntAlign.lat = null;
                 App.AntAlign.lng = null;
-                double roundlat = Math.Round(latitude, 2);
-                double roundlon = Math.Round(longitude, 2);
                 antalign.latitude = latitude;
                 antalign.longitude = longitude;
                 antalign.calculate();
@@ -572,10 +567,7 @@ namespace CyneVex.Pages
 
                 if (decimals < 3 && commapoint < 2)
                 {
-                    double double1 = 0;
                     newValue = newValue.Replace(',', '.');
-                    Double.TryParse(newValue, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double1);
-                    Convert.ToDouble(double1);
                     skipEvent = true;
                     t.Text = newValue;
                     skipEvent = false;
@@ -736,10 +728,7 @@ namespace CyneVex.Pages
                 
                 if (decimals <3 && commapoint < 2)
                 {
-                    double double1 = 0;
                     newValue = newValue.Replace(',', '.');
-                    Double.TryParse(newValue, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double1);
-                    Convert.ToDouble(double1);
                     skipEvent = true;
                     t.Text = newValue;
                     skipEvent = false;
@@ -879,10 +868,7 @@ namespace CyneVex.Pages
 
                 if (decimals < 3 && commapoint < 2)
                 {
-                    double double1 = 0;
                     newValue = newValue.Replace(',', '.');
-                    Double.TryParse(newValue, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double1);
-                    Convert.ToDouble(double1);
                     skipEvent = true;
                     t.Text = newValue;
                     skipEvent = false;

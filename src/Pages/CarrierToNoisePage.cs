@@ -178,8 +178,7 @@ namespace CyneVex.Pages
             }
             if (App.GlobalParameters.satdistance != 0)
             {
-                var sd2 = App.GlobalParameters.satdistance;
-                _distancetext.Text = sd2.ToString("0");
+                _distancetext.Text = App.GlobalParameters.satdistance.ToString("0");
             }
             _cnn.calculate();
  
@@ -486,7 +485,7 @@ namespace CyneVex.Pages
             {
                 value = 0;
             }
-            _cnn.eirp = Convert.ToDouble(value);
+            _cnn.eirp = value;
             App.CN.eirp = _cnn.eirp;
             _cnn.calculate();
             _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
@@ -564,7 +563,7 @@ namespace CyneVex.Pages
             {
                 value = 0;
             }
-            _cnn.dishdiameter = Convert.ToDouble(value);
+            _cnn.dishdiameter = value;
             App.AGC.dishdiameter = _cnn.dishdiameter;
             _cnn.calculate();
             _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
@@ -677,7 +676,7 @@ namespace CyneVex.Pages
             {
                 value = 0;
             }
-            _cnn.antennaefficiency = Convert.ToDouble(value); 
+            _cnn.antennaefficiency = value; 
             _cnn.calculate();
             _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
 
@@ -747,7 +746,7 @@ namespace CyneVex.Pages
             {
                 value = 0;
             }
-            _cnn.antennanoisetemp = Convert.ToDouble(value);
+            _cnn.antennanoisetemp = value;
             _cnn.calculate();
             _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
 
@@ -824,7 +823,7 @@ namespace CyneVex.Pages
             {
                 value = 0;
             }
-            _cnn.systemnoisefigure = Convert.ToDouble(value); 
+            _cnn.systemnoisefigure = value; 
             _cnn.calculate();
             _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
 
@@ -870,7 +869,7 @@ namespace CyneVex.Pages
             {
                 value = 0;
             }
-            _cnn.bandwith = Convert.ToDouble(value);
+            _cnn.bandwith = value;
             _cnn.calculate();
             _carriertonoisetext.Text = _cnn.carriertonoise.ToString("0.0") + " dB";
         }

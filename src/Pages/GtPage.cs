@@ -317,7 +317,7 @@ namespace CyneVex.Pages
             else
                 snformat = 0.0;
 
-            gtcalc.snf = Convert.ToDouble(snformat * 10);
+            gtcalc.snf = snformat * 10;
             gtcalc.calculate();
             gt.Text = "G/T:   " + gtcalc.gt.ToString("0.00") + " dB/K";
         }

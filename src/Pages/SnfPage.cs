@@ -467,7 +467,7 @@ namespace CyneVex.Pages
             {
                 anoise = 0;
             }
-            snfcalc.antennanoisetemp = Convert.ToDouble(anoise);
+            snfcalc.antennanoisetemp = anoise;
             App.SNF.antennanoisetemp = snfcalc.antennanoisetemp;
             snfcalc.calculate();
             snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
@@ -516,7 +516,7 @@ namespace CyneVex.Pages
             {
                 feedloss = 0;
             }
-            snfcalc.feedlosses = Convert.ToDouble(feedloss);
+            snfcalc.feedlosses = feedloss;
             App.SNF.feedlosses = snfcalc.feedlosses;
             snfcalc.calculate();
             snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
@@ -604,7 +604,7 @@ namespace CyneVex.Pages
             {
                 lnbloss = 0;
             }
-            snfcalc.LNBnoisefigure = Convert.ToDouble(lnbloss);
+            snfcalc.LNBnoisefigure = lnbloss;
             App.SNF.lnbnoisefigure = snfcalc.LNBnoisefigure;
             snfcalc.calculate();
             snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
@@ -731,7 +731,7 @@ namespace CyneVex.Pages
             {
                 lnbg = 0;
             }
-            snfcalc.LNBgain = Convert.ToDouble(lnbg);
+            snfcalc.LNBgain = lnbg;
             App.SNF.gainlnb = snfcalc.LNBgain;
             snfcalc.calculate();
             snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
@@ -819,7 +819,7 @@ namespace CyneVex.Pages
             {
                 cableloss = 0;
             }
-            snfcalc.cableloss = Convert.ToDouble(cableloss);
+            snfcalc.cableloss = cableloss;
             App.SNF.cableloss = snfcalc.cableloss;
             snfcalc.calculate();
             snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
@@ -905,7 +905,7 @@ namespace CyneVex.Pages
             {
                 ifampnoiseloss = 0;
             }
-            snfcalc.IFampnoisefigure = Convert.ToDouble(ifampnoiseloss);
+            snfcalc.IFampnoisefigure = ifampnoiseloss;
             App.SNF.ifamplifiernoisefig = snfcalc.IFampnoisefigure;
             snfcalc.calculate();
             snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
@@ -991,7 +991,7 @@ namespace CyneVex.Pages
             {
                 ifampgainloss = 0;
             }
-            snfcalc.IFampgain = Convert.ToDouble(ifampgainloss);
+            snfcalc.IFampgain = ifampgainloss;
             App.SNF.ifamplifiergain = snfcalc.IFampgain;
             snfcalc.calculate();
             snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
@@ -1078,7 +1078,7 @@ namespace CyneVex.Pages
             {
                 cableloss = 0;
             }
-            snfcalc.cablelossB = Convert.ToDouble(cableloss);
+            snfcalc.cablelossB = cableloss;
             App.SNF.cablelossB = snfcalc.cablelossB;
             snfcalc.calculate();
             snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
@@ -1166,7 +1166,7 @@ namespace CyneVex.Pages
                 recnoise = 0;
             }
 
-            snfcalc.recnoisefig = Convert.ToDouble(recnoise);
+            snfcalc.recnoisefig = recnoise;
             App.SNF.recievernoisefigure = snfcalc.recnoisefig;
             snfcalc.calculate();
             snf.Text = ("System Noise Figure: " + snfcalc.systemnoisefigure.ToString("0.00") + " dB");
