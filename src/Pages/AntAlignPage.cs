@@ -626,25 +626,25 @@ namespace CyneVex.Pages
                 skipEvent = false;
                 return;
             }
-            double double1 = antalign.satpos;
+            double value = antalign.satpos;
             if (!string.IsNullOrWhiteSpace(s))
             {
-                Double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double1);
+                Double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out value);
             }
 
-            if (double1 < -180)
+            if (value < -180)
             {
-                double1 = -180;
+                value = -180;
 
             }
-            else if (double1 > 180)
+            else if (value > 180)
             {
-                double1 = 180;
+                value = 180;
             }
-            else { antalign.satpos = double1; satposentry.Text = double1.ToString() + deg; }
+            else { antalign.satpos = value; satposentry.Text = value.ToString() + deg; }
 
 
-            antalign.satpos = double1;
+            antalign.satpos = value;
 
             App.AntAlign.satpos = antalign.satpos;
 
@@ -652,7 +652,7 @@ namespace CyneVex.Pages
             if (antalign.satpos < 0)
             {
                 s2 = " WEST";
-                double x = double1 * -1;
+                double x = value * -1;
                 skipEvent = true;
                 satposentry.Text = x.ToString() + deg + s2;
 
@@ -661,7 +661,7 @@ namespace CyneVex.Pages
             {
                 s2 = "";
                 skipEvent = true;
-                satposentry.Text = double1.ToString() + deg + s2;
+                satposentry.Text = value.ToString() + deg + s2;
             }
             else if (antalign.satpos > 0)
             {
@@ -669,7 +669,7 @@ namespace CyneVex.Pages
 
                 skipEvent = true;
 
-                satposentry.Text = double1.ToString() + deg + s2;
+                satposentry.Text = value.ToString() + deg + s2;
             }
 
 
@@ -792,12 +792,12 @@ namespace CyneVex.Pages
                 skipEvent = false;
                 return;
             }
-            double double1 = antalign.latitude;
+            double value = antalign.latitude;
             if (!string.IsNullOrWhiteSpace(s))
             {
-                Double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double1);
+                Double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out value);
             }
-            if (double1 < -90)
+            if (value < -90)
             {
                 antalign.latitude = -90;
                 App.AntAlign.lat = antalign.latitude;
@@ -806,7 +806,7 @@ namespace CyneVex.Pages
                 latEntry.Text = "-90" + deg;
             }
             
-            else if (double1 > 90)
+            else if (value > 90)
             {
                 antalign.latitude = 90;
                 App.AntAlign.lat = antalign.latitude;
@@ -814,7 +814,7 @@ namespace CyneVex.Pages
                 skipEvent = true;
                 latEntry.Text = "90" + deg;
             }
-            else { antalign.latitude = double1; App.AntAlign.lat = antalign.latitude; App.AntAlign.lng = antalign.longitude; skipEvent = true; latEntry.Text = double1.ToString() + deg; }
+            else { antalign.latitude = value; App.AntAlign.lat = antalign.latitude; App.AntAlign.lng = antalign.longitude; skipEvent = true; latEntry.Text = value.ToString() + deg; }
             antalign.calculate();
             skipEvent = false;
             el.Text = antalign.elevation.ToString() + deg;
@@ -928,13 +928,13 @@ namespace CyneVex.Pages
                 skipEvent = false;
                 return;
             }
-            double double1 = antalign.longitude;
+            double value = antalign.longitude;
             if (!string.IsNullOrWhiteSpace(s))
             {
-                Double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double1);
+                Double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out value);
             }
            
-            if (double1 < -180)
+            if (value < -180)
             {
                 antalign.longitude = -180;
                 App.AntAlign.lat = antalign.latitude;
@@ -943,7 +943,7 @@ namespace CyneVex.Pages
                 lonEntry.Text = "-180" + deg;
             }
 
-            else if (double1 > 180)
+            else if (value > 180)
             {
                 antalign.longitude = 180;
                 App.AntAlign.lat = antalign.latitude;
@@ -951,7 +951,7 @@ namespace CyneVex.Pages
                 skipEvent = true;
                 lonEntry.Text = "180" + deg;
             }
-            else { antalign.longitude = double1; App.AntAlign.lat = antalign.latitude; App.AntAlign.lng = antalign.longitude; skipEvent = true; lonEntry.Text = double1.ToString() + deg; }
+            else { antalign.longitude = value; App.AntAlign.lat = antalign.latitude; App.AntAlign.lng = antalign.longitude; skipEvent = true; lonEntry.Text = value.ToString() + deg; }
             antalign.calculate();
             skipEvent = false;
             el.Text = antalign.elevation.ToString() + deg;
