@@ -383,7 +383,6 @@ namespace CyneVex.Pages
            
             absoluteLayout.Children.Add(frame);
             scroll.Content = absoluteLayout;
-            // Build the page.
             Content = scroll;
 
 

@@ -366,7 +366,6 @@ namespace CyneVex.Pages
             cnScrollView.Content = absolutelayout;
             Content = cnScrollView;
 
- #region changedmethods
             _distancetext.Text = _cnn.distancetosat.ToString("0") + " km";
             if (App.GlobalParameters.elevation == 0)
             {
@@ -401,7 +400,6 @@ namespace CyneVex.Pages
             _bwentry.Focused += FocusText;
             _bwentry.Unfocused += bwUnfocustext;            
             _bwentry.TextChanged += bwentryTextChange;
-#endregion
  
             var tipClicked = new TapGestureRecognizer();
             tipClicked.Tapped += async (s, e) =>
@@ -413,7 +411,6 @@ namespace CyneVex.Pages
 
             };
             tip.GestureRecognizers.Add(tipClicked);
-#region focused/unfocused skeleton
 
         }
 
@@ -907,7 +904,6 @@ namespace CyneVex.Pages
             _bwentry.TextChanged += bwentryTextChange;
 
         }
-#endregion
         private void rainPickerChanged(object sender, EventArgs e)
         {
             var a = sender as Picker;

@@ -105,7 +105,6 @@ namespace CyneVex.Pages
                                };
 
 
-            // Build the page.
 
             var grid = new Grid { RowSpacing = 4, ColumnSpacing = 6 };
 
