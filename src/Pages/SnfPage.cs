@@ -14,11 +14,11 @@ namespace CyneVex.Pages
         SnfCalc snfcalc = new SnfCalc();
 
         //labels
-        CLabel antennanoisefig = new CLabel()
+        CLabel antennanoisetemp = new CLabel()
         {
             Text = "Antenna Noise Temp"
         };
-        CLabel antennoisefigtext = new CLabel();
+        CLabel antennanoisetemptext = new CLabel();
         DoneEntry antnoientry = new DoneEntry();
         CLabel feedlosses = new CLabel()
         {
@@ -193,8 +193,8 @@ namespace CyneVex.Pages
 
 
 
-            grid.Children.Add(antennanoisefig, 0, 3, 0, 1);
-            antennanoisefig.VerticalOptions = LayoutOptions.End;
+            grid.Children.Add(antennanoisetemp, 0, 3, 0, 1);
+            antennanoisetemp.VerticalOptions = LayoutOptions.End;
             grid.Children.Add(antnoientry, 0, 2, 1, 2);
 
             grid.Children.Add(feedlosses, 2, 4, 0, 1);

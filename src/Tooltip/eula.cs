@@ -61,20 +61,20 @@ namespace CyneVex.Tooltip
             eulatextlbl4.Text = "CyneVex software and source code are the intellectual property of Contoso Telecom Ltd and must not be copied as a whole or in parts without prior written consent.";
             eulatextlbl4.FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
 
-            Image cntbackground_img = new Image
+            Image background_img = new Image
             {
                 Aspect = Aspect.AspectFill
             };
             if (Device.Idiom == TargetIdiom.Tablet)
             {
-                cntbackground_img.Source = ImageSource.FromFile("backgroundportrait");
+                background_img.Source = ImageSource.FromFile("backgroundportrait");
             }
             else
             {
-                cntbackground_img.Source = ImageSource.FromFile("cynevexb");
+                background_img.Source = ImageSource.FromFile("cynevexb");
             }
 
-            cntbackground_img.Aspect = Aspect.AspectFill;
+            background_img.Aspect = Aspect.AspectFill;
 
             Image smwlogo_img = new Image
             {
@@ -105,8 +105,8 @@ namespace CyneVex.Tooltip
             AbsoluteLayout.SetLayoutBounds(contentFrame, new Rectangle(0.5, 0, 0.945, AbsoluteLayout.AutoSize));
             AbsoluteLayout.SetLayoutFlags(bgrid, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(bgrid, new Rectangle(0, 0, 0.945, AbsoluteLayout.AutoSize));
-            AbsoluteLayout.SetLayoutFlags(cntbackground_img, AbsoluteLayoutFlags.XProportional | AbsoluteLayoutFlags.WidthProportional | AbsoluteLayoutFlags.HeightProportional);
-            AbsoluteLayout.SetLayoutBounds(cntbackground_img, new Rectangle(0, 0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(background_img, AbsoluteLayoutFlags.XProportional | AbsoluteLayoutFlags.WidthProportional | AbsoluteLayoutFlags.HeightProportional);
+            AbsoluteLayout.SetLayoutBounds(background_img, new Rectangle(0, 0, 1, 1));
 
             bgrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
             bgrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
@@ -140,7 +140,7 @@ namespace CyneVex.Tooltip
                 acceptbutton.BackgroundColor = new Color(44, 229, 44, 0.5);
             }
             //Background
-            absoluteLayout.Children.Add(cntbackground_img);
+            absoluteLayout.Children.Add(background_img);
 
             absoluteLayout.Children.Add(contentFrame);
 
