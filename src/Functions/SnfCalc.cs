@@ -35,7 +35,7 @@ namespace CyneVex.Functions
 
 			double noisefigurelog = 10 * Math.Log10((Te1 / 290) + 1);
 
-			Math.Round (noisefigurelog,3);
+			noisefigurelog = Math.Round (noisefigurelog,3);
 
 			systemnoisefigure = noisefigurelog;
 
