@@ -193,7 +193,7 @@ namespace CyneVex.Pages
 
 
 
-            grid.Children.Add(antennanoisetemp, 0, 3, 0, 1);
+            grid.Children.Add(antennanoisetemp, 0, 2, 0, 1);
             antennanoisetemp.VerticalOptions = LayoutOptions.End;
             grid.Children.Add(antnoientry, 0, 2, 1, 2);
 
