@@ -444,6 +444,7 @@ namespace CyneVex.Pages
             
 
             pol.Text = antalign.polarizaton.ToString() + deg;
+            satdistance.Text = antalign.satdistance.ToString("0") + " km";
             
             satposentry.Focused += FocusText;
             satposentry.Unfocused += unfocusSatpos;
