@@ -790,7 +790,6 @@ namespace CyneVex.Pages
                 t.Text = "0" + deg;
                 antalign.latitude = 0;
                 skipEvent = false;
-                return;
             }
             double value = antalign.latitude;
             if (!string.IsNullOrWhiteSpace(s))
@@ -926,7 +925,6 @@ namespace CyneVex.Pages
                 t.Text = "0" + deg;
                 antalign.longitude = 0;
                 skipEvent = false;
-                return;
             }
             double value = antalign.longitude;
             if (!string.IsNullOrWhiteSpace(s))
