@@ -392,7 +392,7 @@ namespace CyneVex.Pages
             else
                 asformat = 0.0;
 
-            gtcalc.ag = Convert.ToInt32(asformat * 10);
+            gtcalc.ag = asformat * 10;
             gtcalc.calculate();
             gt.Text = "G/T:   " + gtcalc.gt.ToString("0.00") + " dB/K";
         }
