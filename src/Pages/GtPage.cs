@@ -351,6 +351,7 @@ namespace CyneVex.Pages
                 gtcalc.ag = 10;
                 gtcalc.calculate();
                 gt.Text = "G/T:   " + gtcalc.gt.ToString("0.00") + " dB/K";
+                agentry.Text = "1";
             }
 
             agentry.Text += " dB";
