@@ -513,6 +513,8 @@ namespace CyneVex.Pages
                 App.AGC.frequency = agc.frequency;
                 agc.calculate();
                 gain.Text = agc.antennagain.ToString("0.0") + " dB";
+
+                freqentry.Text = "1";
             }
 
             freqentry.Text += " GHz";
